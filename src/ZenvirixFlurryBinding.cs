@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Same iOS-only pattern, forwarding to the Flurry native function.
+/// </summary>
+public class ZenvirixFlurryBinding : MonoBehaviour
+{
+	#region Plugin Functionality
+
+	[DllImport ("__Internal")]
+	private static extern void _sendMessageFlurry (string appSignature);
+
+	#endregion
+
+	public static void sendMessage (string appSignature)
+	{
+		// Guard prevents calling the native symbol outside iOS builds.
+		if (Application.platform == RuntimePlatform.IPhonePlayer) {
+			// AppleInAppAndCMS bimplemental funkcije za iOS
+			_sendMessageFlurry (appSignature);
+		}
+	}
+}
