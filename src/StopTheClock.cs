@@ -289,6 +289,7 @@ public class StopTheClock : MonoBehaviour {
 			}
 		}
 		if (GeneralManager.clockSettings == 2) {
+			num = hFinal;
 			if (num2 == 1) {
 				num = hFinal + 12;
 			}
