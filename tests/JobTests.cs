@@ -33,7 +33,7 @@ public class JobTests {
 			Assert.Equal("Clock2", Sprite("Clock"));
 			Assert.Equal("7/2", Text("SetLevel2Score"));
 			Assert.Equal("0/3", Text("StopLevel5Score"));
-			Assert.False(Get("RemoveAds").activeSelf);
+			Assert.False(Get("RemoveAds").activeInHierarchy);
 			Assert.Equal(1, GeneralManager.AquariumCollectables[0]);
 			Assert.Equal(Quaternion.Euler(0, 0, DateTime.Now.Hour * -30).eulerAngles.z, Angle("Hour"), 1);
 		}
@@ -177,13 +177,13 @@ public class JobTests {
 		using (Session s = new Session()) {
 			s.Do("tap HolderPlay", "tap StopericaStopTheClock", "wait 1");
 			Assert.Equal("Loading", Application.loadedLevelName);
-			Assert.False(Get("LoadingSat").activeSelf);
+			Assert.False(Get("LoadingSat").activeInHierarchy);
 			Assert.NotEqual(0f, Angle("StopericaVelika"));
 			s.Do("wait 1.1");
 			Assert.Equal("StopTheClock", Application.loadedLevelName);
 			s.Do("key Escape", "wait 1");
 			Assert.Equal("Loading", Application.loadedLevelName);
-			Assert.True(Get("LoadingStoperica").activeSelf);
+			Assert.True(Get("LoadingStoperica").activeInHierarchy);
 			s.Do("wait 1.1");
 			Assert.Equal("Main", Application.loadedLevelName);
 		}
@@ -194,16 +194,16 @@ public class JobTests {
 		using (Session s = new Session("DELFIN=1 ALGE=1")) {
 			s.Do("tap DelfinHolder");
 			Assert.Equal("You have 2 out of 14 collectables", Text("NumberOfAnimals"));
-			Assert.True(Get("DelfinHolder").activeSelf);
-			Assert.True(Get("MorskaTrava3").activeSelf);
-			Assert.False(Get("KitHolder").activeSelf);
+			Assert.True(Get("DelfinHolder").activeInHierarchy);
+			Assert.True(Get("MorskaTrava3").activeInHierarchy);
+			Assert.False(Get("KitHolder").activeInHierarchy);
 			Assert.Contains("sound SoundDelfin played", s.Do("tap DelfinHolder"));
 			Assert.Contains("BoxZaZivotinjeHide", s.Do("tap ButtonRestart", "tap ButtonNo"));
 			Assert.Equal(1, Pref("DELFIN"));
 			s.Do("tap ButtonRestart", "tap ButtonYes");
 			Assert.Equal(0, Pref("DELFIN"));
 			Assert.Equal("You have 0 out of 14 collectables", Text("NumberOfAnimals"));
-			Assert.False(Get("DelfinHolder").activeSelf);
+			Assert.False(Get("DelfinHolder").activeInHierarchy);
 			s.Do("key Escape");
 			Assert.Equal("Main", Application.loadedLevelName);
 		}
@@ -225,18 +225,18 @@ public class JobTests {
 	public void RemoveAds_AsksToBuyAndHidesOnThePurchaseCallbacks () {
 		using (Session s = new Session()) {
 			Assert.Contains("Android call: PorukaOdUnity(removeadsclock1)", s.Do("tap RemoveAds"));
-			Assert.True(Get("RemoveAds").activeSelf);
+			Assert.True(Get("RemoveAds").activeInHierarchy);
 			Assert.Equal(-1, Pref("ADS"));
 			s.Do("send AndroidInApp KupljenInApp removeadsclock1");
-			Assert.False(Get("RemoveAds").activeSelf);
+			Assert.False(Get("RemoveAds").activeInHierarchy);
 			Assert.Equal(0, Pref("ADS"));
 			s.Restart();
-			Assert.False(Get("RemoveAds").activeSelf);
+			Assert.False(Get("RemoveAds").activeInHierarchy);
 		}
 		foreach (string message in new[] { "RemoveAds", "Restore" }) {
 			using (Session s = new Session()) {
 				s.Do("send ZenvirixManager InAppPurchased " + message);
-				Assert.False(Get("RemoveAds").activeSelf);
+				Assert.False(Get("RemoveAds").activeInHierarchy);
 				Assert.Equal(0, Pref("ADS"));
 			}
 		}
@@ -262,13 +262,13 @@ public class JobTests {
 	public void PrivacyPolicy_HiddenOpenedLinkedAndClosed () {
 		using (Session s = new Session()) {
 			s.Do("wait 0.1");
-			Assert.False(Get("CanvasPrivacyPolicy").activeSelf);
+			Assert.False(Get("CanvasPrivacyPolicy").activeInHierarchy);
 			Assert.Contains("nothing to tap", s.Do("tap ButtonPrivacyPolicy"));
 			s.Do("tap PrivacyPolicy");
-			Assert.True(Get("CanvasPrivacyPolicy").activeSelf);
+			Assert.True(Get("CanvasPrivacyPolicy").activeInHierarchy);
 			Assert.Contains("URL opened: https://example.com/privacy-policy", s.Do("tap ButtonPrivacyPolicy"));
 			s.Do("tap ButtonClosePrivacyPolicy");
-			Assert.False(Get("CanvasPrivacyPolicy").activeSelf);
+			Assert.False(Get("CanvasPrivacyPolicy").activeInHierarchy);
 			Get("PrivacyPolicy").GetComponent<OpenPrivacyPolicyScript>().openPrivacyPolicy();
 			Assert.True(Get("PrivacyPolicy").GetComponent<OpenPrivacyPolicyScript>().getCanvasActive());
 		}

@@ -216,7 +216,7 @@ public class RuleTests {
 	public void Purchases_OtherProductsChangeNothingAndTheManagerSavesOffMain () {
 		using (Session s = new Session()) {
 			s.Do("send AndroidInApp KupljenInApp otherproduct");
-			Assert.True(Get("RemoveAds").activeSelf);
+			Assert.True(Get("RemoveAds").activeInHierarchy);
 			Assert.Equal(-1, Pref("ADS"));
 			s.Do("tap DelfinHolder", "send ZenvirixManager InAppPurchased RemoveAds");
 			Assert.Equal(0, Pref("ADS"));

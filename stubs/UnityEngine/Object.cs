@@ -37,10 +37,6 @@ namespace UnityEngine {
 			return base.GetHashCode();
 		}
 
-		public override string ToString () {
-			return name;
-		}
-
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			GameObject clone = ((GameObject)original).Clone(null);
 			clone.name = original.name + "(Clone)";
@@ -50,15 +46,8 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy (Object obj) {
-			if (obj == null) {
-				return;
-			}
-			GameObject go = obj as GameObject;
-			if (go != null) {
-				EngineHost.DestroyObject(go);
-			} else {
-				((Component)obj).gameObject.components.Remove((Component)obj);
-				obj.destroyed = true;
+			if (obj != null) {
+				EngineHost.DestroyObject((GameObject)obj);
 			}
 		}
 
@@ -110,10 +99,6 @@ namespace UnityEngine {
 
 		public Camera camera {
 			get { return GetComponent<Camera>(); }
-		}
-
-		public bool activeSelf {
-			get { return active; }
 		}
 
 		public bool activeInHierarchy {
@@ -178,11 +163,6 @@ namespace UnityEngine {
 				Component copy = component.Copy();
 				copy.gameObject = clone;
 				clone.components.Add(copy);
-				MonoBehaviour script = copy as MonoBehaviour;
-				if (script != null) {
-					script.started = false;
-					EngineHost.Awake(script);
-				}
 			}
 			foreach (Transform child in from.children.ToArray()) {
 				child.gameObject.Clone(to);
@@ -201,10 +181,6 @@ namespace UnityEngine {
 		public override string name {
 			get { return gameObject.name; }
 			set { gameObject.name = value; }
-		}
-
-		public T GetComponent<T> () where T : Component {
-			return gameObject.GetComponent<T>();
 		}
 
 		internal Component Copy () {
