@@ -31,6 +31,7 @@ namespace UnityEngine {
 				DestroyObject(go);
 			}
 			invokes.Clear();
+			pendingLevel = null;
 			now = 0;
 			Input.Set(Vector3.zero, false, KeyCode.None);
 			PlayerPrefs.Load(prefsPath);
