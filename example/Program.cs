@@ -61,12 +61,11 @@ public class Game {
 			Frame(false, KeyCode.None);
 			return;
 		}
-		GameObject target = GameObject.Find(name);
-		if (target == null || target.GetComponent<BoxCollider>() == null || Camera.main == null) {
-			Debug.Log("nothing to tap named " + name);
+		BoxCollider box = Touchable(name, "tap");
+		if (box == null) {
 			return;
 		}
-		pointer = Camera.main.WorldToScreenPoint(target.transform.TransformPoint(target.GetComponent<BoxCollider>().center));
+		pointer = Camera.main.WorldToScreenPoint(box.transform.TransformPoint(box.center));
 		Frame(true, KeyCode.None);
 		Frame(false, KeyCode.None);
 	}
@@ -74,14 +73,12 @@ public class Game {
 	// Press on the hand's tip, circle its pivot clockwise by degrees (anticlockwise when negative),
 	// at most 6 degrees a frame, hold still for a frame, then release.
 	void Drag (string name, float degrees) {
-		GameObject hand = GameObject.Find(name);
-		if (hand == null || hand.GetComponent<BoxCollider>() == null || Camera.main == null) {
-			Debug.Log("nothing to drag named " + name);
+		BoxCollider box = Touchable(name, "drag");
+		if (box == null) {
 			return;
 		}
-		BoxCollider box = hand.GetComponent<BoxCollider>();
-		Vector3 pivot = Camera.main.WorldToScreenPoint(hand.transform.position);
-		pointer = Camera.main.WorldToScreenPoint(hand.transform.TransformPoint(box.center + new Vector3(0f, box.size.y * 0.4f, 0f)));
+		Vector3 pivot = Camera.main.WorldToScreenPoint(box.transform.position);
+		pointer = Camera.main.WorldToScreenPoint(box.transform.TransformPoint(box.center + new Vector3(0f, box.size.y * 0.4f, 0f)));
 		double radius = Math.Sqrt(Math.Pow(pointer.x - pivot.x, 2) + Math.Pow(pointer.y - pivot.y, 2));
 		double start = Math.Atan2(pointer.y - pivot.y, pointer.x - pivot.x) * 180.0 / Math.PI;
 		Frame(true, KeyCode.None);
@@ -93,6 +90,17 @@ public class Game {
 		}
 		Frame(true, KeyCode.None);
 		Frame(false, KeyCode.None);
+	}
+
+	// The box of a shown object that the camera can see, or null, said, when there is none.
+	BoxCollider Touchable (string name, string verb) {
+		GameObject target = GameObject.Find(name);
+		BoxCollider box = target == null ? null : target.GetComponent<BoxCollider>();
+		if (box == null || Camera.main == null) {
+			Debug.Log("nothing to " + verb + " named " + name);
+			return null;
+		}
+		return box;
 	}
 
 	// A message from native code, as a plug-in sends it to an object by name.
