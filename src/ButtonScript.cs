@@ -102,9 +102,9 @@ public class ButtonScript : MonoBehaviour {
 				scaleSave = btn.transform.localScale;
 				btn.transform.localScale = scaleSave*0.8f;
 
-				// The original is copied before the edit because sharedMaterial is shared by every
-				// renderer that uses it; tinting it in place would darken all of them.
-				save = new Material (btn.renderer.sharedMaterial);
+				// The original is kept and a copy is tinted, because sharedMaterial is shared by
+				// every renderer that uses it; tinting it in place would darken all of them.
+				save = btn.renderer.sharedMaterial;
 				Material m1 = new Material (btn.renderer.sharedMaterial);
 				m1.color = new Color (save.color.r - 0.2f, save.color.g - 0.2f, save.color.b - 0.2f, save.color.a);
 				btn.renderer.sharedMaterial = m1;
@@ -112,6 +112,7 @@ public class ButtonScript : MonoBehaviour {
 			else 
 			{
 				btn.transform.localScale = scaleSave;
+				Destroy (btn.renderer.sharedMaterial);
 				btn.renderer.sharedMaterial = save;
 			}
 		} 
@@ -170,8 +171,8 @@ public class ButtonScript : MonoBehaviour {
 		clockButton2 = GameObject.Find ("ClockButton2");
 		clockButton3 = GameObject.Find ("ClockButton3");
 		
-		settingsBeli = GameObject.Find ("SettingsButtonZeleni");
-		settingsZeleni = GameObject.Find ("SettingsButtonBeli");
+		settingsBeli = GameObject.Find ("SettingsButtonBeli");
+		settingsZeleni = GameObject.Find ("SettingsButtonZeleni");
 		diffText1 = GameObject.Find ("DifficultyText1");
 		diffText2 = GameObject.Find ("DifficultyText2");
 		diffText3 = GameObject.Find ("DifficultyText3");

@@ -222,8 +222,7 @@ public class GeneralManager : MonoBehaviour
     }
     public static void IncorrectAnswerPlay()
     {
-        // Unlike the other effects, this one plays regardless of the sound setting.
-        if (!IncorrectAnswer.isPlaying) { IncorrectAnswer.Play(); }
+        if (!IncorrectAnswer.isPlaying && sound == 1) { IncorrectAnswer.Play(); }
     }
     public static void LoadingPlay()
     {

@@ -18,7 +18,7 @@ public class MoveHandsOnMouseDown : MonoBehaviour
     public static float hourHelpAngle;
 
     float mhelp;
-    float mhelpLast;
+    public static float mhelpLast;
 
     bool ft;
     float minuteHelpAngle;
@@ -59,10 +59,10 @@ public class MoveHandsOnMouseDown : MonoBehaviour
         Sun = GameObject.Find("Sun");
         Moon = GameObject.Find("Moon");
 
-        // Both start at the minute hand's current angle so the first hour-hand frame compares
+        // Both start at the hour hand's current hour so the first hour-hand frame compares
         // against a real reading.
-        mhelp = handMinute.transform.localRotation.eulerAngles.z;
-        mhelpLast = handMinute.transform.localRotation.eulerAngles.z;
+        mhelp = Mathf.Floor((360 - handHour.transform.localRotation.eulerAngles.z) / 30) % 12;
+        mhelpLast = mhelp;
         ft = false;
         TOTAL_ROTATION = 0;
         angle = 0;
@@ -138,7 +138,9 @@ public class MoveHandsOnMouseDown : MonoBehaviour
                 // Snaps the hour reading to a whole hour when it lies within 0.1 of one, because
                 // the euler z read back after RotateTowards can sit just below an integer; for
                 // example, z = 270.01 gives 2.9997, and a bare Floor would give 2 instead of 3.
-                if (mhelp == 12)
+                // Twelve takes only that rounding error (z a hair above 0), not the hour's last
+                // minutes.
+                if (mhelp > 11.99)
                     mhelp = 0;
                 else if (mhelp > 0.9 && mhelp < 1.1)
                     mhelp = 1;
@@ -247,6 +249,9 @@ public class MoveHandsOnMouseDown : MonoBehaviour
                 //Sun and Moon movement
 
                 mhelpLast = mhelp;
+                // The minute-hand path compares its next angle against lastAngle, so it follows
+                // the minute hand here too, in the same (-360, 0] range.
+                lastAngle = (angleHour % 30) * 12;
                 float rot = oblaci.transform.localRotation.eulerAngles.z;
                 
                     // Each 30 degree band of the sky angle gives the sun and moon one height, with

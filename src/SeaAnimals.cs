@@ -138,10 +138,10 @@ public class SeaAnimals : MonoBehaviour {
 				
 						btn.transform.localScale = scaleSave * 0.8f;
 				
-						// Copies the shared material before tinting, so the darkened colour does
-						// not spread to every object sharing it; the copy in save is restored on
+						// Tints a copy of the shared material, so the darkened colour does not
+						// spread to every object sharing it; the original in save is restored on
 						// release.
-						save = new Material (btn.renderer.sharedMaterial);
+						save = btn.renderer.sharedMaterial;
 						Material change = new Material (btn.renderer.sharedMaterial);
 						// Darkens each channel by 0.2 without clamping, e.g. r 0.5 becomes 0.3;
 						// alpha is left unchanged.
@@ -149,6 +149,7 @@ public class SeaAnimals : MonoBehaviour {
 						btn.renderer.sharedMaterial = change;
 				} else {
 						btn.transform.localScale = scaleSave;
+						Destroy (btn.renderer.sharedMaterial);
 						btn.renderer.sharedMaterial = save;
 			
 				}

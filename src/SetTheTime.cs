@@ -106,6 +106,8 @@ public class SetTheTime : MonoBehaviour {
 		for (int i = 1; i <= starCountSetTheTime; i++) {
 			GameObject.Find("Star" + i).GetComponent<SpriteRenderer>().enabled = true;
 		}
+		// Five stars saved by a visit that ended before their reward are paid out now.
+		Invoke("GetAnimal", 0.7f);
 		
 		//na pocetku igrice poziva ovu metodu da bi nam random generisala vreme koje treba da setujemo 
 		RandomTime();
@@ -126,9 +128,9 @@ public class SetTheTime : MonoBehaviour {
 				scaleSave = btn.transform.localScale;
 				btn.transform.localScale = scaleSave*0.8f;
 				
-				// The original material is copied before the darkened one is assigned, because
+				// The original material is kept before the darkened copy is assigned, because
 				// sharedMaterial is replaced rather than edited.
-				save = new Material(btn.renderer.sharedMaterial);
+				save = btn.renderer.sharedMaterial;
 				
 				Material temp = new Material(btn.renderer.sharedMaterial);
 				temp.color = new Color(save.color.r-0.2f, save.color.g-0.2f, save.color.b-0.2f, save.color.a);
@@ -137,6 +139,7 @@ public class SetTheTime : MonoBehaviour {
 			else
 			{
 				btn.transform.localScale = scaleSave;
+				Destroy(btn.renderer.sharedMaterial);
 				btn.renderer.sharedMaterial = save;
 			}
 		}
@@ -542,6 +545,7 @@ public class SetTheTime : MonoBehaviour {
 		MoveHandsOnMouseDown.lastAngle = 0f;
 		MoveHandsOnMouseDown.hourHelpAngle = 0f;
 		MoveHandsOnMouseDown.fullRotations = 0f;
+		MoveHandsOnMouseDown.mhelpLast = 0f;
 
 		Sun.transform.localPosition = new Vector3(Sun.transform.localPosition.x, MoveHandsOnMouseDown.pos1, Sun.transform.localPosition.z);
 		Moon.transform.localPosition = new Vector3(Moon.transform.localPosition.x, -MoveHandsOnMouseDown.pos1, Moon.transform.localPosition.z);

@@ -123,14 +123,14 @@ public class StopTheClock : MonoBehaviour {
 			if (Onoff == 1) {
 				scaleSave = btn.transform.localScale;
 				btn.transform.localScale = scaleSave * 0.8f;
-				// A copy of the material is kept so the shared original can be put back on
-				// release.
-				save = new Material(btn.renderer.sharedMaterial);
+				// The shared original is kept so it can be put back on release.
+				save = btn.renderer.sharedMaterial;
 				Material material = new Material(btn.renderer.sharedMaterial);
 				material.color = new Color(save.color.r - 0.2f, save.color.g - 0.2f, save.color.b - 0.2f, save.color.a);
 				btn.renderer.sharedMaterial = material;
 			} else {
 				btn.transform.localScale = scaleSave;
+				Destroy(btn.renderer.sharedMaterial);
 				btn.renderer.sharedMaterial = save;
 			}
 		}
@@ -293,14 +293,13 @@ public class StopTheClock : MonoBehaviour {
 			if (num2 == 1) {
 				num = hFinal + 12;
 			}
-			if (num2 < 10) {
-				text = "0" + num2.ToString();
-			} else if (num2 == 24) {
+			if (num < 10) {
+				text = "0" + num.ToString();
+			} else if (num == 24) {
 				text = "00";
 			} else {
-				text = hFinal.ToString();
+				text = num.ToString();
 			}
-			text = num.ToString();
 		}
 		text2 = mFinal.ToString();
 		if (GeneralManager.clockSettings == 3) {
@@ -414,7 +413,7 @@ public class StopTheClock : MonoBehaviour {
 		float num = 360f - minute.eulerAngles.z;
 		// The target is mFinal × 6 degrees, so mFinal = 25 needs 150°. Because the hand moves in
 		// 6° steps, the ±0.5 window accepts exactly one minute mark.
-		if (num == (float)mFinal || (num < (float)(mFinal * 6) + 0.5f && num > (float)(mFinal * 6) - 0.5f)) {
+		if (num == (float)(mFinal * 6) || (num < (float)(mFinal * 6) + 0.5f && num > (float)(mFinal * 6) - 0.5f)) {
 			GeneralManager.CorrectAnswerPlay();
 			Debug.Log("Povecan TACAN!");
 			correct++;

@@ -48,6 +48,8 @@ public class JobTests {
 			Assert.Equal(2, Pref("ClockSettings"));
 			Assert.Equal(green, TextColour("DifficultyText3"));
 			Assert.Equal(gray, TextColour("ClockText1"));
+			Assert.Equal("SettingsButtonZeleni", Sprite("DifficultyButton3"));
+			Assert.Equal("SettingsButtonBeli", Sprite("ClockButton1"));
 			Assert.Contains("SettingsTableHide", s.Do("key Escape"));
 			s.Do("tap HolderSettings");
 			Assert.Contains("SettingsTableHide", s.Do("tap ButtonExitSettings"));

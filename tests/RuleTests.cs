@@ -66,6 +66,10 @@ public class RuleTests {
 			Assert.Equal(-13f, MoveHandsOnMouseDown.fullRotations);
 			s.Do("drag Hour -60");
 			Assert.Equal(-11f, MoveHandsOnMouseDown.fullRotations);
+			s.Do("tap ButtonSolve", "wait 2.1", "drag Hour 30");
+			Assert.Equal(-1f, MoveHandsOnMouseDown.fullRotations);
+			s.Do("drag Minute 90", "drag Hour 137", "drag Minute 30");
+			Assert.Equal(183.5f, Get("Hour").transform.localRotation.eulerAngles.z, 1);
 		}
 	}
 
@@ -97,8 +101,9 @@ public class RuleTests {
 				s.Do("tap ButtonStart", "wait 2.1", "tap ButtonSpeedRight");
 				Assert.Equal("Slower", Text("TextSlow"));
 				int hand = (int)System.Math.Round((360 - Get("Hour").transform.localRotation.eulerAngles.z) / 30);
+				Assert.Matches(@"^\d\d : \d\d$", Text("TextTimeNumber"));
 				int shown = int.Parse(Regex.Match(Text("TextTimeNumber"), @"^(\d+) :").Groups[1].Value);
-				Assert.True(shown == hand || shown == hand + 12, shown + " shown for hour " + hand);
+				Assert.True(shown % 12 == hand % 12, shown + " shown for hour " + hand);
 				Assert.InRange(StopMinute(s), 10, 59);
 				sawMorning |= shown == hand && hand < 12;
 				Assert.Contains("PORAZ", s.Do("tap ButtonStopDole"));
@@ -106,6 +111,12 @@ public class RuleTests {
 			}
 			Assert.True(sawMorning);
 			Assert.Equal(6, Pref("StopClock1Wrong"));
+		}
+		// Seed 2 asks for 18 minutes; the hand stopped at 3 minutes (18 degrees) is a miss.
+		using (Session s = new Session(seed: 2)) {
+			s.Do("tap HolderPlay", "tap StopericaStopTheClock", "wait 3", "tap ButtonStart");
+			Assert.Equal(18, StopMinute(s));
+			Assert.Contains("PORAZ", s.Do("wait 4.1", "tap ButtonStopDole"));
 		}
 	}
 
@@ -134,6 +145,13 @@ public class RuleTests {
 			Assert.Equal("You have 14 out of 14 collectables", Text("NumberOfAnimals"));
 			s.Do("tap ButtonBack", "wait 2.1");
 			Assert.Equal("Sat", Application.loadedLevelName);
+		}
+		// Five stars saved by a visit left before their reward are paid out on the next one.
+		using (Session s = new Session("SET_THE_TIME_STARS=5 " + allButKraba)) {
+			EnterSetTheTime(s);
+			s.Do("wait 1.3");
+			Assert.Equal(0, Pref("SET_THE_TIME_STARS"));
+			Assert.Equal(1, Pref("KRABA"));
 		}
 	}
 
@@ -174,7 +192,7 @@ public class RuleTests {
 			GeneralManager.music = 0;
 			GeneralManager.BackgroundMusicStop();
 			GeneralManager.BackgroundMusicPlay();
-			Assert.Equal(new[] { "sound IncorrectAnswer played", "sound Click played", "sound BackgroundSound stopped" },
+			Assert.Equal(new[] { "sound Click played", "sound BackgroundSound stopped" },
 				s.Log.Substring(start).Split('\n', System.StringSplitOptions.RemoveEmptyEntries));
 		}
 	}

@@ -47,7 +47,10 @@ namespace UnityEngine {
 
 		public static void Destroy (Object obj) {
 			if (obj != null) {
-				EngineHost.DestroyObject((GameObject)obj);
+				obj.destroyed = true;
+				if (obj is GameObject) {
+					EngineHost.DestroyObject((GameObject)obj);
+				}
 			}
 		}
 
