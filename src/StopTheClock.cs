@@ -166,8 +166,8 @@ public class StopTheClock : MonoBehaviour {
 			if (clickedOn != string.Empty && clickedOn != "BgStopClockSpeed" && clickedOn != "ButtonStopDole" && clickedOn != "ButtonStart") {
 				AnimateButton(GameObject.Find(clickedOn), 1);
 			}
-			string text = RaycastFunct(Input.mousePosition);
-			if (text == "ButtonStart") {
+			string hitObject = RaycastFunct(Input.mousePosition);
+			if (hitObject == "ButtonStart") {
 				Debug.Log("ButtonStart");
 				buttonStart.GetComponent<SpriteRenderer>().sprite = GameObject.Find("ButtonSolveSel").GetComponent<SpriteRenderer>().sprite;
 			}
@@ -176,11 +176,11 @@ public class StopTheClock : MonoBehaviour {
 			if (clickedOn != string.Empty && clickedOn != "BgStopClockSpeed" && clickedOn != "ButtonStopDole" && clickedOn != "ButtonStart") {
 				AnimateButton(GameObject.Find(clickedOn), 2);
 			}
-			string text = RaycastFunct(Input.mousePosition);
+			string hitObject = RaycastFunct(Input.mousePosition);
 			// An action fires only when press and release land on the same object, so dragging off
 			// a button cancels it.
-			if (text == clickedOn) {
-				if (text == "ButtonSpeedRight") {
+			if (hitObject == clickedOn) {
+				if (hitObject == "ButtonSpeedRight") {
 					GeneralManager.ClickPlay();
 					Debug.Log("ButtonSpeedRight");
 					// Speed can only change between rounds, and the index is clamped to the ends
@@ -191,7 +191,7 @@ public class StopTheClock : MonoBehaviour {
 						textSlow.GetComponent<TextMesh>().text = speedLabel[speedPos];
 					}
 				}
-				if (text == "ButtonSpeedLeft") {
+				if (hitObject == "ButtonSpeedLeft") {
 					GeneralManager.ClickPlay();
 					Debug.Log("ButtonSpeedLeft");
 					if (speedPos > 0 && !runGame) {
@@ -200,13 +200,13 @@ public class StopTheClock : MonoBehaviour {
 						textSlow.GetComponent<TextMesh>().text = speedLabel[speedPos];
 					}
 				}
-				if (text == "ButtonStart") {
+				if (hitObject == "ButtonStart") {
 					GeneralManager.ClickPlay();
 					Debug.Log("ButtonStart");
 					buttonStart.GetComponent<SpriteRenderer>().sprite = GameObject.Find("ButtonSolveSelUp").GetComponent<SpriteRenderer>().sprite;
 					RandomTime();
 				}
-				if (text == "ButtonStopDole") {
+				if (hitObject == "ButtonStopDole") {
 					GeneralManager.ClickPlay();
 					Debug.Log("ButtonStopDole");
 					if (runGame) {
@@ -214,7 +214,7 @@ public class StopTheClock : MonoBehaviour {
 						CheckIfWin();
 					}
 				}
-				if (text == "ButtonBack") {
+				if (hitObject == "ButtonBack") {
 					GeneralManager.ClickPlay();
 					PrikazReklama();
 					Debug.Log("ButtonBack");
@@ -237,10 +237,10 @@ public class StopTheClock : MonoBehaviour {
 			// The hour hand moves 0.5° per minute on top of its hFinal × 30° start. For example,
 			// hFinal = 3 and 20 minutes elapsed gives −90 − 10 = −100°. The angles are negative so
 			// the hands turn clockwise.
-			hour.localRotation = Quaternion.Euler(0f, 0f, (float)timeHelp * -0.5f - (float)(hFinal * 30));
+			hour.localRotation = Quaternion.Euler(0f, 0f, timeHelp * -hourToDegree - hFinal * 30);
 			// 6° per minute, so the minute hand only ever sits on whole-minute marks. This is what
 			// lets CheckIfWin use a ±0.5° window.
-			minute.localRotation = Quaternion.Euler(0f, 0f, (float)timeHelp * -6f);
+			minute.localRotation = Quaternion.Euler(0f, 0f, timeHelp * -minuteToDegree);
 			// The exact float comparisons match because speedClock is only ever assigned straight
 			// from speedValues. Each pitch × speedClock comes to about 0.51 (0.505 × 1, 1.29 × 0.4
 			// ≈ 0.516), which keeps the tick sound in step with the hand speed.
@@ -271,11 +271,9 @@ public class StopTheClock : MonoBehaviour {
 		hour.localRotation = Quaternion.Euler(0f, 0f, 0f);
 		minute.localRotation = Quaternion.Euler(0f, 0f, 0f);
 		time = 0f;
-		string text = string.Empty;
-		string text2 = string.Empty;
-		int num = 0;
-		// num2 picks AM (0) or PM (1) for the 12-hour display.
-		int num2 = Random.Range(0, 2);
+		string hourText = string.Empty;
+		// amPm picks AM (0) or PM (1) for the 12-hour display.
+		int amPm = Random.Range(0, 2);
 		// Integer Random.Range excludes the maximum, so hFinal is 1–12 and mFinal is 10–59.
 		// Minutes therefore always print as two digits without padding.
 		hFinal = Random.Range(1, 13);
@@ -283,38 +281,38 @@ public class StopTheClock : MonoBehaviour {
 		if (GeneralManager.clockSettings == 1) {
 			// In this setting, single-digit hours get a leading zero, so 7 shows as "07".
 			if (hFinal < 10) {
-				text = "0" + hFinal.ToString();
+				hourText = "0" + hFinal.ToString();
 			} else {
-				text = hFinal.ToString();
+				hourText = hFinal.ToString();
 			}
 		}
 		if (GeneralManager.clockSettings == 2) {
-			num = hFinal;
-			if (num2 == 1) {
-				num = hFinal + 12;
+			int hour24 = hFinal;
+			if (amPm == 1) {
+				hour24 = hFinal + 12;
 			}
-			if (num < 10) {
-				text = "0" + num.ToString();
-			} else if (num == 24) {
-				text = "00";
+			if (hour24 < 10) {
+				hourText = "0" + hour24.ToString();
+			} else if (hour24 == 24) {
+				hourText = "00";
 			} else {
-				text = num.ToString();
+				hourText = hour24.ToString();
 			}
 		}
-		text2 = mFinal.ToString();
+		string minuteText = mFinal.ToString();
 		if (GeneralManager.clockSettings == 3) {
-			text = hFinal.ToString();
-			if (num2 == 0) {
-				textTimeNumber.GetComponent<TextMesh>().text = text + " : " + text2 + " AM";
+			hourText = hFinal.ToString();
+			if (amPm == 0) {
+				textTimeNumber.GetComponent<TextMesh>().text = hourText + " : " + minuteText + " AM";
 			} else {
-				textTimeNumber.GetComponent<TextMesh>().text = text + " : " + text2 + " PM";
+				textTimeNumber.GetComponent<TextMesh>().text = hourText + " : " + minuteText + " PM";
 			}
 		} else {
-			textTimeNumber.GetComponent<TextMesh>().text = text + " : " + text2;
+			textTimeNumber.GetComponent<TextMesh>().text = hourText + " : " + minuteText;
 		}
 		// Only the hour hand is pre-set to the target hour. The minute hand stays at twelve and
 		// the player stops it on mFinal.
-		hour.localRotation = Quaternion.Euler(0f, 0f, (float)(-hFinal * 30));
+		hour.localRotation = Quaternion.Euler(0f, 0f, -hFinal * 30);
 		// There is a 2 s pause between showing the target time and the hands starting to move.
 		Invoke("StartGame", 2f);
 	}
@@ -345,15 +343,15 @@ public class StopTheClock : MonoBehaviour {
 		GameObject.Find("PopUpBackground").GetComponent<Animation>().Play("BoxZaZivotinjeShow");
 		// A 0 in AquariumCollectables marks an uncollected item. Checking for one first guarantees
 		// the random retry loop below has something to land on.
-		if (GeneralManager.AquariumCollectables.Contains<int>(0)) {
+		if (GeneralManager.AquariumCollectables.Contains(0)) {
 			Debug.Log("IMAAAAAAAAAAAA");
 			// Random.Range with ints excludes the upper bound, so indices run 0 to 13, matching
 			// the 14 cases in ShowCollectable.
-			int num = Random.Range(0, 14);
-			while (GeneralManager.AquariumCollectables[num] == 1) {
-				num = Random.Range(0, 14);
+			int randVal = Random.Range(0, 14);
+			while (GeneralManager.AquariumCollectables[randVal] == 1) {
+				randVal = Random.Range(0, 14);
 			}
-			ShowCollectable(num);
+			ShowCollectable(randVal);
 		} else {
 			Debug.Log("Nema vise collectables");
 			AllCollectablesHolder.transform.position = new Vector3(0f, 0f, AllCollectablesHolder.transform.position.z);
@@ -366,11 +364,10 @@ public class StopTheClock : MonoBehaviour {
 
 	private void CheckEnd() {
 		if (runGame) {
-			Quaternion rotation = minute.rotation;
 			// This ends the round as a miss when the minute hand's rotation reaches this threshold
 			// before the player presses stop. The non-zero test keeps the unrotated starting hand,
 			// with z exactly 0, from ending the round at once.
-			if (rotation.z * 57.29578f >= -2f && minute.rotation.z * 57.29578f != 0f) {
+			if (minute.rotation.z * Mathf.Rad2Deg >= -2f && minute.rotation.z * Mathf.Rad2Deg != 0f) {
 				GeneralManager.IncorrectAnswerPlay();
 				runGame = false;
 				incorrect++;
@@ -410,10 +407,10 @@ public class StopTheClock : MonoBehaviour {
 		runGame = false;
 		// Subtracting from 360 turns the negative (clockwise) rotation into degrees past twelve.
 		// For example, a hand at −150° reads as eulerAngles.z 210, and 360 − 210 = 150.
-		float num = 360f - minute.eulerAngles.z;
+		float angle = 360f - minute.eulerAngles.z;
 		// The target is mFinal × 6 degrees, so mFinal = 25 needs 150°. Because the hand moves in
 		// 6° steps, the ±0.5 window accepts exactly one minute mark.
-		if (num == (float)(mFinal * 6) || (num < (float)(mFinal * 6) + 0.5f && num > (float)(mFinal * 6) - 0.5f)) {
+		if (angle == mFinal * minuteToDegree || (angle < mFinal * minuteToDegree + 0.5f && angle > mFinal * minuteToDegree - 0.5f)) {
 			GeneralManager.CorrectAnswerPlay();
 			Debug.Log("Povecan TACAN!");
 			correct++;
@@ -567,8 +564,7 @@ public class StopTheClock : MonoBehaviour {
 	/// the screen centre while keeping its depth.
 	/// </summary>
 	private void ShowCollectable(int col) {
-		int num = col;
-		switch (num) {
+		switch (col) {
 		case 0:
 			GeneralManager.otDelfin = 1;
 			PlayerPrefs.SetInt("DELFIN", 1);
