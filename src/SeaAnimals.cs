@@ -196,8 +196,6 @@ public class SeaAnimals : MonoBehaviour {
 			if(clickedOn!=string.Empty&&clickedOn!="AjkulaHolder"  &&clickedOn!="DelfinHolder"  &&clickedOn!="KitHolder"  &&clickedOn!="KornjacaHolder"  &&clickedOn!="KrabaHolder"  &&clickedOn!="MeduzaHolder"  &&clickedOn!="MorskiKonjicHolder"  &&clickedOn!="OktopusHolder"  &&clickedOn!="ZvezdaHolder" ) 
 				AnimateButton(GameObject.Find(clickedOn),1);
 
-			string selektovao = RaycastFunct(Input.mousePosition);
-
 		}
 		
 		
